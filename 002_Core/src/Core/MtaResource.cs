@@ -4,7 +4,6 @@ using System.Xml;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using FarsiLibrary.Win;
-using Puzzle.SyntaxBox;
 
 namespace Core
 {
