@@ -99,7 +99,7 @@ namespace Script_Editor
             try
             {
                 string body = ex.Exception.ToString();
-                SmtpClient client = new SmtpClient("smtp.gmail.com", 587);
+                SmtpClient client = new SmtpClient(Properties.Settings.Default.mailserver, 587);
                 client.EnableSsl = true;
                 client.Timeout = 20000;
                 client.DeliveryMethod = SmtpDeliveryMethod.Network;

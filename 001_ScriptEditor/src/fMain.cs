@@ -27,12 +27,14 @@ namespace Script_Editor
         {
             if (MTAPaths.GetMTAResourcesPath().Length > 0)
                 resources = MtaResource.LoadAllMTAResources(ref cbResources, "-- zipped resources --");
+            if (cbResources.Items.Count > 0)
+                cbResources.SelectedIndex = 0;
         }
 
         private void fMain_Shown(object sender, EventArgs e)
         {
             if (DirectIniFile.ReadProfileValue(Application.StartupPath + @"\settings.conf", "UPDATER", "autoupdate", "1") == "1")
-                new fUpdater(this).ShowDialog();
+                new fUpdater(this).Show(this);
         }
 
         private void fMain_FormClosed(object sender, FormClosedEventArgs e)
@@ -70,7 +72,8 @@ namespace Script_Editor
         {
             MtaResourceFile file = (MtaResourceFile)lbFiles.SelectedItem;
             string extension = file != null ? Path.GetExtension(file.MetaSource).ToLower() : "";
-            if ((extension == ".png" || extension == ".jpg" || extension == ".bmp") && imageViewer.LoadImage(file.FullPath))
+            // Image.FromFile takes only this system's separators, and FullPath joins with '\\'.
+            if ((extension == ".png" || extension == ".jpg" || extension == ".bmp") && imageViewer.LoadImage(file.FullPath.Replace('\\', Path.DirectorySeparatorChar)))
                 imageViewer.Show();
             else
                 imageViewer.Hide();

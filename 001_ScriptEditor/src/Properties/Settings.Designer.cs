@@ -53,6 +53,17 @@ namespace Script_Editor.Properties
 
         [ApplicationScopedSetting]
         [DebuggerNonUserCode]
+        [DefaultSettingValue("smtp.gmail.com")]
+        public string mailserver
+        {
+            get
+            {
+                return (string)this["mailserver"];
+            }
+        }
+
+        [ApplicationScopedSetting]
+        [DebuggerNonUserCode]
         [DefaultSettingValue("http://updates.example/currentversion.txt")]
         public string UpdateUrl
         {

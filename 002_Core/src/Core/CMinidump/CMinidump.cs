@@ -86,7 +86,15 @@ namespace Core.CMinidump
                  expParam.ClientPtrs = false;
                  // This is IntPtr.Zero when no exception is being handled, and then the dump has
                  // no exception record.
-                 expParam.ExceptionPtrs = Marshal.GetExceptionPointers();
+                 try
+                 {
+                     expParam.ExceptionPtrs = Marshal.GetExceptionPointers();
+                 }
+                 catch (NotImplementedException)
+                 {
+                     // Mono does not implement it; the dump then has no exception record.
+                     expParam.ExceptionPtrs = IntPtr.Zero;
+                 }
 
                  // The raw handle is valid only while fs is open, so this call must stay inside
                  // the using block. On false, Marshal.GetLastWin32Error gives the reason because

@@ -1,0 +1,1 @@
+outputChatBox("Admin panel loaded")

@@ -1,0 +1,3 @@
+addEventHandler("onClientResourceStart", resourceRoot, function()
+	outputChatBox("Welcome to the race")
+end)

@@ -1,0 +1,4 @@
+function onRaceStart()
+	outputChatBox("The race has started!")
+end
+addEventHandler("onResourceStart", resourceRoot, onRaceStart)
