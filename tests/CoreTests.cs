@@ -88,6 +88,7 @@ namespace Tests
         {
             using (new TestServer(TestServer.StandInServer))
             {
+                File.AppendAllText(TestServer.StandInServer + "/mods/deathmatch/logs/server.log", "");
                 MtaLogFile log = new MtaLogFile(MtaLogFile.LogFile.SERVER_LOG);
                 ManualResetEvent changed = new ManualResetEvent(false);
                 log._LogFileWatcher.Changed += delegate { changed.Set(); };

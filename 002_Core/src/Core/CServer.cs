@@ -100,7 +100,7 @@ namespace Core
                     doc.Load(serverConfigFile);
 
                     //Obtain the information from the config file.
-                    XmlNode node = doc.SelectSingleNode("/config/" + settingName);
+                    XmlNode node = doc.SelectNodes("/config/" + settingName).Item(index);
                     if (node != null)
                         return node.InnerText;
                 }

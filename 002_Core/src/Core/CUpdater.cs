@@ -9,7 +9,7 @@ namespace Core
         /// <summary>
         /// The default Url that points to Beta Updates.
         /// </summary>
-        public const String UpdaterUrl = "http://scripteditor.beta.example/currentversion.txt";
+        public static String UpdaterUrl = "http://scripteditor.beta.example/currentversion.txt";
 
         /// <summary>
         /// Returns the text served at the update Url

@@ -36,57 +36,56 @@ namespace Core
         public int SyntaxBoxTabSize;
 
         public SyntaxHighlighterSettings()
-        {
             // Application.StartupPath is the program's own folder, so the settings file sits
             // beside the executable and every user of that copy shares it.
-            string ProfileName = Application.StartupPath + "\\settings.conf";
-
-            // Colours round-trip through ToArgb, so White is stored as -1 (0xFFFFFFFF). It comes
-            // back as an unnamed Color that matches White in ARGB but does not compare equal to
-            // Color.White, because Color equality also checks the name.
-            SyntaxBoxBGColor = System.Drawing.Color.FromArgb(DirectIniFile.ReadProfileValue(ProfileName, "EDITOR", "BGColor", Color.White.ToArgb()));
-            SyntaxBoxBracketBGColor = System.Drawing.Color.FromArgb(DirectIniFile.ReadProfileValue(ProfileName, "EDITOR", "BracketBGColor", Color.LightSteelBlue.ToArgb()));
-            // Transparent keeps its zero alpha, so it is stored as 16777215 (0x00FFFFFF).
-            SyntaxBoxBracketBorderColor = System.Drawing.Color.FromArgb(DirectIniFile.ReadProfileValue(ProfileName, "EDITOR", "BracketBorderColor", Color.Transparent.ToArgb()));
-            SyntaxBoxBracketFGColor = System.Drawing.Color.FromArgb(DirectIniFile.ReadProfileValue(ProfileName, "EDITOR", "BracketFGColor", Color.Black.ToArgb()));
-            SyntaxBoxEOLMarkerColor = System.Drawing.Color.FromArgb(DirectIniFile.ReadProfileValue(ProfileName, "EDITOR", "EOLColor", Color.Red.ToArgb()));
-            SyntaxBoxLineNumBGColor = System.Drawing.Color.FromArgb(DirectIniFile.ReadProfileValue(ProfileName, "EDITOR", "LineNumBGColor", Color.White.ToArgb()));
-            SyntaxBoxLineNumFGColor = System.Drawing.Color.FromArgb(DirectIniFile.ReadProfileValue(ProfileName, "EDITOR", "LineNumFGColor", Color.Teal.ToArgb()));
-            SyntaxBoxLineNumBorderColor = System.Drawing.Color.FromArgb(DirectIniFile.ReadProfileValue(ProfileName, "EDITOR", "LineNumBorderColor", Color.Teal.ToArgb()));
-            SyntaxBoxSelectionBGColor = System.Drawing.Color.FromArgb(DirectIniFile.ReadProfileValue(ProfileName, "EDITOR", "SelectionBGColor", SystemColors.Highlight.ToArgb()));
-            SyntaxBoxSelectionFGColor = System.Drawing.Color.FromArgb(DirectIniFile.ReadProfileValue(ProfileName, "EDITOR", "SelectionFGColor", SystemColors.HighlightText.ToArgb()));
-            // No range check is applied, so zero or negative tab sizes are taken as they are.
-            SyntaxBoxTabSize = System.Convert.ToInt32(DirectIniFile.ReadProfileValue(ProfileName, "EDITOR", "TabSize", 4));
-            // FromArgb(244, 243, 234) is fully opaque, so this default's ARGB value is 0xFFF4F3EA.
-            SyntaxBoxTabGuideColor = System.Drawing.Color.FromArgb(DirectIniFile.ReadProfileValue(ProfileName, "EDITOR", "TabGuideColor", Color.FromArgb(244, 243, 234).ToArgb()));
-
-            // Only exact lower-case "true" or "false" is accepted, because the comparison is
-            // case-sensitive. Any other text leaves the field at the C# default of false, not at
-            // the fallback string given here.
-            string temp = DirectIniFile.ReadProfileValue(ProfileName, "EDITOR", "ShowTabGuides", "true");
-            if ((temp == "true") || (temp == "false"))
-            {
-                SyntaxBoxShowTabGuides = System.Convert.ToBoolean(temp);
-            }
-            temp = DirectIniFile.ReadProfileValue(ProfileName, "EDITOR", "ShowLineNumbers", "true");
-            if ((temp == "true") || (temp == "false"))
-            {
-                SyntaxBoxShowLineNumbers = System.Convert.ToBoolean(temp);
-            }
-            temp = DirectIniFile.ReadProfileValue(ProfileName, "EDITOR", "ShowEOLMarkers", "false");
-            if ((temp == "true") || (temp == "false"))
-            {
-                SyntaxBoxShowEOLMarker = System.Convert.ToBoolean(temp);
-            }
-            temp = DirectIniFile.ReadProfileValue(ProfileName, "EDITOR", "TabsToSpaces", "false");
-            if ((temp == "true") || (temp == "false"))
-            {
-                SyntaxBoxTabsToSpaces = System.Convert.ToBoolean(temp);
-            }
+            : this(Application.StartupPath + "\\settings.conf")
+        {
         }
 
         public SyntaxHighlighterSettings(string profileName)
         {
+            // Colours round-trip through ToArgb, so White is stored as -1 (0xFFFFFFFF). It comes
+            // back as an unnamed Color that matches White in ARGB but does not compare equal to
+            // Color.White, because Color equality also checks the name.
+            SyntaxBoxBGColor = System.Drawing.Color.FromArgb(DirectIniFile.ReadProfileValue(profileName, "EDITOR", "BGColor", Color.White.ToArgb()));
+            SyntaxBoxBracketBGColor = System.Drawing.Color.FromArgb(DirectIniFile.ReadProfileValue(profileName, "EDITOR", "BracketBGColor", Color.LightSteelBlue.ToArgb()));
+            // Transparent keeps its zero alpha, so it is stored as 16777215 (0x00FFFFFF).
+            SyntaxBoxBracketBorderColor = System.Drawing.Color.FromArgb(DirectIniFile.ReadProfileValue(profileName, "EDITOR", "BracketBorderColor", Color.Transparent.ToArgb()));
+            SyntaxBoxBracketFGColor = System.Drawing.Color.FromArgb(DirectIniFile.ReadProfileValue(profileName, "EDITOR", "BracketFGColor", Color.Black.ToArgb()));
+            SyntaxBoxEOLMarkerColor = System.Drawing.Color.FromArgb(DirectIniFile.ReadProfileValue(profileName, "EDITOR", "EOLColor", Color.Red.ToArgb()));
+            SyntaxBoxLineNumBGColor = System.Drawing.Color.FromArgb(DirectIniFile.ReadProfileValue(profileName, "EDITOR", "LineNumBGColor", Color.White.ToArgb()));
+            SyntaxBoxLineNumFGColor = System.Drawing.Color.FromArgb(DirectIniFile.ReadProfileValue(profileName, "EDITOR", "LineNumFGColor", Color.Teal.ToArgb()));
+            SyntaxBoxLineNumBorderColor = System.Drawing.Color.FromArgb(DirectIniFile.ReadProfileValue(profileName, "EDITOR", "LineNumBorderColor", Color.Teal.ToArgb()));
+            SyntaxBoxSelectionBGColor = System.Drawing.Color.FromArgb(DirectIniFile.ReadProfileValue(profileName, "EDITOR", "SelectionBGColor", SystemColors.Highlight.ToArgb()));
+            SyntaxBoxSelectionFGColor = System.Drawing.Color.FromArgb(DirectIniFile.ReadProfileValue(profileName, "EDITOR", "SelectionFGColor", SystemColors.HighlightText.ToArgb()));
+            // No range check is applied, so zero or negative tab sizes are taken as they are.
+            SyntaxBoxTabSize = System.Convert.ToInt32(DirectIniFile.ReadProfileValue(profileName, "EDITOR", "TabSize", 4));
+            // FromArgb(244, 243, 234) is fully opaque, so this default's ARGB value is 0xFFF4F3EA.
+            SyntaxBoxTabGuideColor = System.Drawing.Color.FromArgb(DirectIniFile.ReadProfileValue(profileName, "EDITOR", "TabGuideColor", Color.FromArgb(244, 243, 234).ToArgb()));
+
+            // Only exact lower-case "true" or "false" is accepted, because the comparison is
+            // case-sensitive. Any other text leaves the field at the C# default of false, not at
+            // the fallback string given here.
+            string temp = DirectIniFile.ReadProfileValue(profileName, "EDITOR", "ShowTabGuides", "true");
+            if ((temp == "true") || (temp == "false"))
+            {
+                SyntaxBoxShowTabGuides = System.Convert.ToBoolean(temp);
+            }
+            temp = DirectIniFile.ReadProfileValue(profileName, "EDITOR", "ShowLineNumbers", "true");
+            if ((temp == "true") || (temp == "false"))
+            {
+                SyntaxBoxShowLineNumbers = System.Convert.ToBoolean(temp);
+            }
+            temp = DirectIniFile.ReadProfileValue(profileName, "EDITOR", "ShowEOLMarkers", "false");
+            if ((temp == "true") || (temp == "false"))
+            {
+                SyntaxBoxShowEOLMarker = System.Convert.ToBoolean(temp);
+            }
+            temp = DirectIniFile.ReadProfileValue(profileName, "EDITOR", "TabsToSpaces", "false");
+            if ((temp == "true") || (temp == "false"))
+            {
+                SyntaxBoxTabsToSpaces = System.Convert.ToBoolean(temp);
+            }
         }
 
         /// <summary>
@@ -95,27 +94,27 @@ namespace Core
         /// </summary>
         public void SaveCurrentSettings()
         {
-            string ProfileName = Application.StartupPath + "\\settings.conf";
-            DirectIniFile.WriteProfileValue(ProfileName, "EDITOR", "BGColor", this.SyntaxBoxBGColor.ToArgb());
-            DirectIniFile.WriteProfileValue(ProfileName, "EDITOR", "BracketBGColor", this.SyntaxBoxBracketBGColor.ToArgb());
-            DirectIniFile.WriteProfileValue(ProfileName, "EDITOR", "BracketBorderColor", this.SyntaxBoxBracketBorderColor.ToArgb());
-            DirectIniFile.WriteProfileValue(ProfileName, "EDITOR", "BracketFGColor", this.SyntaxBoxBracketFGColor.ToArgb());
-            DirectIniFile.WriteProfileValue(ProfileName, "EDITOR", "EOLColor", this.SyntaxBoxEOLMarkerColor.ToArgb());
-            DirectIniFile.WriteProfileValue(ProfileName, "EDITOR", "LineNumBGColor", this.SyntaxBoxLineNumBGColor.ToArgb());
-            DirectIniFile.WriteProfileValue(ProfileName, "EDITOR", "LineNumFGColor", this.SyntaxBoxLineNumFGColor.ToArgb());
-            DirectIniFile.WriteProfileValue(ProfileName, "EDITOR", "LineNumBorderColor", this.SyntaxBoxLineNumBorderColor.ToArgb());
-            DirectIniFile.WriteProfileValue(ProfileName, "EDITOR", "SelectionBGColor", this.SyntaxBoxSelectionBGColor.ToArgb());
-            DirectIniFile.WriteProfileValue(ProfileName, "EDITOR", "SelectionFGColor", this.SyntaxBoxSelectionFGColor.ToArgb());
-            DirectIniFile.WriteProfileValue(ProfileName, "EDITOR", "TabGuideColor", this.SyntaxBoxTabGuideColor.ToArgb());
-            DirectIniFile.WriteProfileValue(ProfileName, "EDITOR", "TabSize", this.SyntaxBoxTabSize);
-            DirectIniFile.WriteProfileValue(ProfileName, "EDITOR", "TabsToSpaces", this.SyntaxBoxTabsToSpaces.ToString());
-            DirectIniFile.WriteProfileValue(ProfileName, "EDITOR", "ShowEOLMarkers", this.SyntaxBoxShowEOLMarker.ToString());
-            DirectIniFile.WriteProfileValue(ProfileName, "EDITOR", "ShowLineNumbers", this.SyntaxBoxShowLineNumbers.ToString());
-            DirectIniFile.WriteProfileValue(ProfileName, "EDITOR", "ShowTabGuides", this.SyntaxBoxShowTabGuides.ToString());
+            SaveCurrentSettings(Application.StartupPath + "\\settings.conf");
         }
 
         public void SaveCurrentSettings(string profileName)
         {
+            DirectIniFile.WriteProfileValue(profileName, "EDITOR", "BGColor", this.SyntaxBoxBGColor.ToArgb());
+            DirectIniFile.WriteProfileValue(profileName, "EDITOR", "BracketBGColor", this.SyntaxBoxBracketBGColor.ToArgb());
+            DirectIniFile.WriteProfileValue(profileName, "EDITOR", "BracketBorderColor", this.SyntaxBoxBracketBorderColor.ToArgb());
+            DirectIniFile.WriteProfileValue(profileName, "EDITOR", "BracketFGColor", this.SyntaxBoxBracketFGColor.ToArgb());
+            DirectIniFile.WriteProfileValue(profileName, "EDITOR", "EOLColor", this.SyntaxBoxEOLMarkerColor.ToArgb());
+            DirectIniFile.WriteProfileValue(profileName, "EDITOR", "LineNumBGColor", this.SyntaxBoxLineNumBGColor.ToArgb());
+            DirectIniFile.WriteProfileValue(profileName, "EDITOR", "LineNumFGColor", this.SyntaxBoxLineNumFGColor.ToArgb());
+            DirectIniFile.WriteProfileValue(profileName, "EDITOR", "LineNumBorderColor", this.SyntaxBoxLineNumBorderColor.ToArgb());
+            DirectIniFile.WriteProfileValue(profileName, "EDITOR", "SelectionBGColor", this.SyntaxBoxSelectionBGColor.ToArgb());
+            DirectIniFile.WriteProfileValue(profileName, "EDITOR", "SelectionFGColor", this.SyntaxBoxSelectionFGColor.ToArgb());
+            DirectIniFile.WriteProfileValue(profileName, "EDITOR", "TabGuideColor", this.SyntaxBoxTabGuideColor.ToArgb());
+            DirectIniFile.WriteProfileValue(profileName, "EDITOR", "TabSize", this.SyntaxBoxTabSize);
+            DirectIniFile.WriteProfileValue(profileName, "EDITOR", "TabsToSpaces", this.SyntaxBoxTabsToSpaces.ToString().ToLower());
+            DirectIniFile.WriteProfileValue(profileName, "EDITOR", "ShowEOLMarkers", this.SyntaxBoxShowEOLMarker.ToString().ToLower());
+            DirectIniFile.WriteProfileValue(profileName, "EDITOR", "ShowLineNumbers", this.SyntaxBoxShowLineNumbers.ToString().ToLower());
+            DirectIniFile.WriteProfileValue(profileName, "EDITOR", "ShowTabGuides", this.SyntaxBoxShowTabGuides.ToString().ToLower());
         }
     }
 

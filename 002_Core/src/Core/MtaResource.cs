@@ -40,6 +40,7 @@ namespace Core
 
             // Built last because it is handed this object and may read Name and Fullpath.
             metaXML = new MtaResourceMetaXML(this);
+            ParseMetaXML();
         }
 
         public MtaResource(string name, int index)
@@ -55,6 +56,7 @@ namespace Core
                 fullpath += "\\" + name;
 
             metaXML = new MtaResourceMetaXML(this);
+            ParseMetaXML();
         }
 
         public string Name
@@ -225,6 +227,8 @@ namespace Core
             List<MtaResourceFile> json = new List<MtaResourceFile>();
             for (int i = 0; i < this.metaXML.ResourceFiles.Count; i++)
             {
+                if (this.metaXML.ResourceFiles[i].Type == fileType && this.metaXML.ResourceFiles[i].Side == MtaResourceFile.FileSide.CLIENT_SIDE)
+                    json.Add(this.metaXML.ResourceFiles[i]);
             }
             return json;
         }
@@ -262,19 +266,18 @@ namespace Core
                     writer.Indentation = 1;
                     doc.WriteTo(writer);
                     writer.Close();
+                    return true;
                 }
                 catch (System.Xml.XmlException e)
                 {
                     MessageBox.Show(e.Message);
                 }
             }
-            // Returns false even after a successful write, so the result cannot tell success from
-            // failure.
             return false;
         }
 
         /// <summary>
-        /// Single attribute form of the append above; it also always returns false.
+        /// Single attribute form of the append above.
         /// </summary>
         public bool ModifyMetaXML(string newTag, string newTagAttribute, string newTagValue)
         {
@@ -300,6 +303,7 @@ namespace Core
                     writer.Indentation = 1;
                     doc.WriteTo(writer);
                     writer.Close();
+                    return true;
                 }
                 catch (System.Xml.XmlException e)
                 {
@@ -521,9 +525,7 @@ namespace Core
                             if (xNode.Attributes.Count > 0 && xNode.Attributes[attribute] != null)
                                 if (xNode.Attributes[attribute].Value == value)
                                 {
-                                    // FirstChild is taken as the meta root, which holds only while
-                                    // meta.xml has no XML declaration or leading comment.
-                                    doc.FirstChild.RemoveChild(xNode);
+                                    doc.DocumentElement.RemoveChild(xNode);
                                     deleted = true;
                                     break;
                                 }
@@ -571,9 +573,7 @@ namespace Core
                     else
                     {
                         XmlNode settingsNode = GenerateNewSettingsNode(doc);
-                        // Like DeleteMetaTag, this relies on the root being the document's first
-                        // child.
-                        doc.FirstChild.AppendChild(settingsNode);
+                        doc.DocumentElement.AppendChild(settingsNode);
                     }
 
                     XmlTextWriter writer = new XmlTextWriter(fullpath + "/meta.xml", System.Text.Encoding.ASCII);
@@ -597,6 +597,14 @@ namespace Core
             if (fullpath.Length > 0)
                 if (!System.IO.File.Exists(fullpath + "/meta.xml"))
                     if (isZipRes) { }
+
+            // Info and settings come from the parsed meta.xml; the info setters would rewrite it.
+            friendlyname = metaXML.ResourceFriendlyName ?? "";
+            author = metaXML.ResourceAuthor ?? "";
+            version = metaXML.ResourceVersion ?? "";
+            describtion = metaXML.ResourceDescription ?? "";
+            type = metaXML.ResourceType ?? "";
+            settings = metaXML.ResourceSettings;
         }
 
         private bool CreateNewFile(string filename, MtaResourceFile.FileType fileType, MtaResourceFile.FileSide fileSide)

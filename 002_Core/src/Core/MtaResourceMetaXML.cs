@@ -336,6 +336,11 @@ namespace Core
             get { return _ResVersion; }
         }
 
+        public MtaResourceSettings ResourceSettings
+        {
+            get { return _Settings; }
+        }
+
         public List<ExportedFunc> ResourceExportedFuncs
         {
             get { return _ExportedFuncs; }

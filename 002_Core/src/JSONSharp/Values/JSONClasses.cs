@@ -23,7 +23,7 @@ namespace JSONSharp.Values
 		}
 
 		/// <summary>
-		/// Quote, backslash, slash and comma get a backslash prefix, and \b, \t, \n and \f become
+		/// Quote, backslash and slash get a backslash prefix, and \b, \t, \n, \f and \r become
 		/// two-character escapes. Other characters below 32 are dropped. Example: a"b becomes
 		/// "a\"b". Null text throws.
 		/// </summary>
@@ -43,10 +43,8 @@ namespace JSONSharp.Values
 				else if (c == '\f')
 					tmp.Add("\\f");
 				else if (c == '\r')
-					tmp.Add("\\n");
+					tmp.Add("\\r");
 				else if (c == '"')
-					tmp.Add("\\" + c.ToString());
-				else if (c == ',')
 					tmp.Add("\\" + c.ToString());
 				else if (c == '/')
 					tmp.Add("\\" + c.ToString());
