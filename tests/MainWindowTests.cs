@@ -16,16 +16,11 @@ namespace Tests
     {
         const string Meta = "<meta><script src=\"race.lua\"/><file src=\"img.png\"/></meta>";
 
-        static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
-        }
-
         static SyntaxBoxControl OpenFirstFile(fMain main)
         {
             main.Show();
             Application.DoEvents();
-            ListBox files = Find<ListBox>(main, "lbFiles");
+            ListBox files = TestServer.Find<ListBox>(main, "lbFiles");
             files.SelectedIndex = 0;
             typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(files, new object[] { EventArgs.Empty });
             return (SyntaxBoxControl)main.vsTabStrip.SelectedItem.Controls[0];
@@ -44,7 +39,7 @@ namespace Tests
                 MtaResourceFile file = (MtaResourceFile)main.vsTabStrip.SelectedItem.Tag;
                 Assert.Same(main.vsTabStrip.SelectedItem, file.Tab);
                 editor.Text = "print('new')";
-                MenuStrip menu = Find<MenuStrip>(main, "menuStrip");
+                MenuStrip menu = TestServer.Find<MenuStrip>(main, "menuStrip");
                 ((ToolStripMenuItem)menu.Items[0]).DropDownItems[0].PerformClick();
                 Assert.Equal("print('new')", File.ReadAllText(folder + "/race.lua"));
 

@@ -40,6 +40,11 @@ namespace Tests
             return folder;
         }
 
+        public static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
         public void Dispose()
         {
             File.Delete(SettingsFile);

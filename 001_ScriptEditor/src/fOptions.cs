@@ -57,6 +57,9 @@ namespace Script_Editor
 		private GroupBox groupBox1;
 		private Label numColor;
 		private Label label17;
+		private Button checkUpdatesButton;
+		private Button modulesButton;
+		private Button startupResourcesButton;
 
 		protected override void Dispose(bool disposing)
 		{
@@ -89,6 +92,9 @@ namespace Script_Editor
 			this.autocompletionCheckBox = new System.Windows.Forms.CheckBox();
 			this.fileAssociationCheckBox = new System.Windows.Forms.CheckBox();
 			this.autoupdateCheckBox = new System.Windows.Forms.CheckBox();
+			this.checkUpdatesButton = new System.Windows.Forms.Button();
+			this.modulesButton = new System.Windows.Forms.Button();
+			this.startupResourcesButton = new System.Windows.Forms.Button();
 			this.optionsPanel2 = new System.Windows.Forms.Panel();
 			this.ftpResponseLabel = new System.Windows.Forms.Label();
 			this.checkConnButton = new System.Windows.Forms.Button();
@@ -207,6 +213,9 @@ namespace Script_Editor
 			this.optionsPanel1.Controls.Add(this.autocompletionCheckBox);
 			this.optionsPanel1.Controls.Add(this.fileAssociationCheckBox);
 			this.optionsPanel1.Controls.Add(this.autoupdateCheckBox);
+			this.optionsPanel1.Controls.Add(this.checkUpdatesButton);
+			this.optionsPanel1.Controls.Add(this.modulesButton);
+			this.optionsPanel1.Controls.Add(this.startupResourcesButton);
 			this.optionsPanel1.Location = new System.Drawing.Point(110, 6);
 			this.optionsPanel1.Name = "optionsPanel1";
 			this.optionsPanel1.Size = new System.Drawing.Size(277, 173);
@@ -262,6 +271,36 @@ namespace Script_Editor
 			this.autoupdateCheckBox.TabIndex = 2;
 			this.autoupdateCheckBox.Text = "Check for updates on startup";
 			this.autoupdateCheckBox.UseVisualStyleBackColor = true;
+			// 
+			// checkUpdatesButton
+			// 
+			this.checkUpdatesButton.Location = new System.Drawing.Point(178, 115);
+			this.checkUpdatesButton.Name = "checkUpdatesButton";
+			this.checkUpdatesButton.Size = new System.Drawing.Size(94, 23);
+			this.checkUpdatesButton.TabIndex = 3;
+			this.checkUpdatesButton.Text = "Check now";
+			this.checkUpdatesButton.UseVisualStyleBackColor = true;
+			this.checkUpdatesButton.Click += new System.EventHandler(this.checkUpdatesButton_Click);
+			// 
+			// modulesButton
+			// 
+			this.modulesButton.Location = new System.Drawing.Point(9, 52);
+			this.modulesButton.Name = "modulesButton";
+			this.modulesButton.Size = new System.Drawing.Size(125, 23);
+			this.modulesButton.TabIndex = 4;
+			this.modulesButton.Text = "Server modules...";
+			this.modulesButton.UseVisualStyleBackColor = true;
+			this.modulesButton.Click += new System.EventHandler(this.modulesButton_Click);
+			// 
+			// startupResourcesButton
+			// 
+			this.startupResourcesButton.Location = new System.Drawing.Point(140, 52);
+			this.startupResourcesButton.Name = "startupResourcesButton";
+			this.startupResourcesButton.Size = new System.Drawing.Size(132, 23);
+			this.startupResourcesButton.TabIndex = 5;
+			this.startupResourcesButton.Text = "Startup resources...";
+			this.startupResourcesButton.UseVisualStyleBackColor = true;
+			this.startupResourcesButton.Click += new System.EventHandler(this.startupResourcesButton_Click);
 			// 
 			// optionsPanel2
 			// 
@@ -581,6 +620,8 @@ namespace Script_Editor
 		private Color _BracketBackColor;
 		private Color _BracketForeColor;
 		Thread testFTPConnectionThread;
+		// The registry name of the .lua association that this program makes.
+		const string LuaProperName = "Script_Editor.lua";
 
 		fMain mainform;
 		
@@ -605,6 +646,7 @@ namespace Script_Editor
 			this.autocompletionCheckBox.Checked = DirectIniFile.ReadProfileValue ( Application.StartupPath + @"\settings.conf" , "EDITOR" , "autocompletion" , "0") == "1" ? true : false;
 			this.chkHighlightLine.Checked = DirectIniFile.ReadProfileValue ( Application.StartupPath + @"\settings.conf" , "EDITOR" , "highlightline" , "1") == "1" ? true : false;
 			this.chkTabGuides.Checked = DirectIniFile.ReadProfileValue ( Application.StartupPath + @"\settings.conf" , "EDITOR" , "tabguides" , "1") == "1" ? true : false;
+			this.fileAssociationCheckBox.Checked = FileAssociate.GetProperName(".lua") == LuaProperName;
 			// Selecting the first node raises AfterSelect, which shows optionsPanel1 and hides the
 			// other panels.
 			optionsTreeView.SelectedNode = optionsTreeView.Nodes[0];
@@ -620,6 +662,7 @@ namespace Script_Editor
 		
 		void checkUpdatesButton_Click(object sender, EventArgs e)
 		{
+			new fUpdater(mainform).ShowDialog();
 		}
 		void okButton_SaveSettings_Click(object sender, EventArgs e)
 		{
@@ -629,6 +672,18 @@ namespace Script_Editor
 			DirectIniFile.WriteProfileValue ( Application.StartupPath + @"\settings.conf" , "EDITOR" , "autocompletion" , this.autocompletionCheckBox.Checked == true ? "1" : "0" );
 			DirectIniFile.WriteProfileValue ( Application.StartupPath + @"\settings.conf" , "EDITOR" , "highlightline" , this.chkHighlightLine.Checked == true ? "1" : "0" );
 			DirectIniFile.WriteProfileValue ( Application.StartupPath + @"\settings.conf" , "EDITOR" , "tabguides" , this.chkTabGuides.Checked == true ? "1" : "0" );
+			try
+			{
+				bool associated = FileAssociate.GetProperName(".lua") == LuaProperName;
+				if (fileAssociationCheckBox.Checked && !associated)
+					FileAssociate.Associate(".lua", LuaProperName);
+				else if (!fileAssociationCheckBox.Checked && associated)
+					FileAssociate.RemoveAssociation(".lua", LuaProperName);
+			}
+			catch (System.Security.SecurityException)
+			{
+				MessageBox.Show("The .lua file association could not be changed: you have no rights to change the registry.", "File association", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			}
 			Close();
 		}
 		
@@ -727,10 +782,11 @@ namespace Script_Editor
 		{
 			// The integer overload is used, so the default is passed as an ARGB value rather than
 			// a string.
-			_BracketBackColor = Color.FromArgb(DirectIniFile.ReadProfileValue(Application.StartupPath + "/settings.conf", "EDITOR_COLORS", "BracketBackColor", Color.LightSteelBlue.ToArgb()));
+			_BracketBackColor = Color.FromArgb(DirectIniFile.ReadProfileValue(Application.StartupPath + "/settings.conf", "EDITOR_COLORS", "highlightline", Color.LightSteelBlue.ToArgb()));
 			_BracketForeColor = Color.FromArgb(DirectIniFile.ReadProfileValue(Application.StartupPath + "/settings.conf", "EDITOR_COLORS", "BracketForeColor", Color.Black.ToArgb()));
 			
 			colLineHighlight.BackColor = Color.FromArgb(_BracketBackColor.ToArgb());
+			colBackColor.BackColor = Color.FromArgb(DirectIniFile.ReadProfileValue(Application.StartupPath + "/settings.conf", "EDITOR_COLORS", "backcolor", Color.White.ToArgb()));
 		}
 		
 		private void saveColors()

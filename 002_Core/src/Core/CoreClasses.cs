@@ -151,7 +151,7 @@ namespace Core
 
                 //This gets the path of the program, so that the shell can
                 //call it with the file being opened as its argument.
-                string pathname = System.Reflection.Assembly.GetExecutingAssembly().Location.ToString();
+                string pathname = Application.ExecutablePath;
 
                 //This adds the extension as a key in HKEY_CLASSES_ROOT
                 RegistryKey res = Registry.ClassesRoot.CreateSubKey(Extension);
