@@ -153,6 +153,11 @@ namespace Script_Editor
             {
                 Application.Restart();
             }
+            else
+            {
+                // The main window is hidden and this dialog has no close box.
+                Application.Exit();
+            }
         }
         #endregion
 

@@ -103,6 +103,7 @@ namespace Script_Editor
             this.imageViewer.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.imageViewer.Name = "imageViewer";
             this.imageViewer.TabIndex = 2;
+            this.imageViewer.Text = "";
             // 
             // cbResources
             // 
