@@ -38,7 +38,7 @@ namespace Tests
                 server.AddResource("race", "<?xml version=\"1.0\"?><meta>" +
                     "<info author=\"me\" name=\"Race\" version=\"1.2\" description=\"d\" type=\"gamemode\"/>" +
                     "<script src=\"server.lua\"/><script src=\"client\\gui.lua\" type=\"client\"/><script src=\"util.lua\" type=\"shared\"/>" +
-                    "<file src=\"img.png\"/><config src=\"c.xml\" type=\"client\"/><map src=\"m.map\"/><html src=\"p.html\"/>" +
+                    "<file src=\"img.png\"/><config src=\"c.xml\" type=\"client\"/><map src=\"m.map\"/><html src=\"p.html\" default=\"\"/>" +
                     "<settings><setting name=\"laps\" value=\"3\"/><setting name=\"empty\" value=\"\"/></settings>" +
                     "<include resource=\"base\" minversion=\"1\"/>" +
                     "<export function=\"start\" http=\"true\"/></meta>");

@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading;
 using Core;
 using JSONSharp.Values;
 using Xunit;
@@ -25,6 +22,7 @@ namespace Tests
             {
                 MtaResource resource = MtaResource.CreateNewResource("fresh");
                 Assert.Null(MtaResource.CreateNewResource("fresh"));
+                Assert.Null(MtaResource.CreateNewResource("FRESH"));
 
                 Assert.True(resource.AddNewFile("gui.lua", MtaResourceFile.FileType.LUA_FILE, MtaResourceFile.FileSide.CLIENT_SIDE));
                 Assert.True(resource.AddNewFile("main.lua", MtaResourceFile.FileType.LUA_FILE, MtaResourceFile.FileSide.SERVER_SIDE));
@@ -155,32 +153,18 @@ namespace Tests
         [Fact]
         public void LatestVersionIsAskedOfTheUpdateUrl()
         {
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            string prefix = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
-            free.Stop();
-            HttpListener listener = new HttpListener();
-            listener.Prefixes.Add(prefix);
-            listener.Start();
-            Thread serve = new Thread(() =>
-            {
-                HttpListenerContext context = listener.GetContext();
-                byte[] body = Encoding.ASCII.GetBytes(context.Request.Url.AbsolutePath == "/currentversion.txt" ? "0.5b" : "wrong");
-                context.Response.OutputStream.Write(body, 0, body.Length);
-                context.Response.Close();
-            });
-            serve.Start();
+            string address;
+            HttpListener site = TestServer.ServeHttp(path => path == "/currentversion.txt" ? "0.5b" : "wrong", out address);
             string defaultUrl = CUpdater.UpdaterUrl;
             try
             {
-                CUpdater.UpdaterUrl = prefix + "currentversion.txt";
+                CUpdater.UpdaterUrl = address + "currentversion.txt";
                 Assert.Equal("0.5b", CUpdater.WhatIsTheLatestVersion());
             }
             finally
             {
                 CUpdater.UpdaterUrl = defaultUrl;
-                serve.Join(5000);
-                listener.Close();
+                site.Close();
             }
         }
     }

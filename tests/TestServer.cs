@@ -1,7 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using Timer = System.Windows.Forms.Timer;
 
 // Every test shares the one settings.conf beside the running program.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -43,6 +50,96 @@ namespace Tests
         public static T Find<T>(Control form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>
+        /// Runs action and answers each modal dialog that it opens (a message box, the colour
+        /// dialog) with its OK button; returns the title of each dialog answered.
+        /// </summary>
+        public static List<string> AnswerDialogs(Action action)
+        {
+            List<string> titles = new List<string>();
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form form in new List<Form>(Application.OpenForms.Cast<Form>()))
+                {
+                    Button ok = form.Modal ? Buttons(form).FirstOrDefault(b => b.Text == "OK") : null;
+                    if (ok == null)
+                        continue;
+                    titles.Add(form.Text);
+                    ok.PerformClick();
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+                Application.DoEvents();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            return titles;
+        }
+
+        /// <summary>
+        /// Handles the window's events until condition holds, for five seconds at most.
+        /// </summary>
+        public static bool WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 100 && !condition(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            return condition();
+        }
+
+        /// <summary>
+        /// A web site on a free local port until it is closed: each request's path is answered
+        /// with the text that answer gives for it, or with 404 where it gives null.
+        /// </summary>
+        public static HttpListener ServeHttp(Func<string, string> answer, out string address)
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            address = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+            free.Stop();
+            HttpListener listener = new HttpListener();
+            listener.Prefixes.Add(address);
+            listener.Start();
+            Thread serve = new Thread(() =>
+            {
+                while (listener.IsListening)
+                {
+                    HttpListenerContext context;
+                    try { context = listener.GetContext(); }
+                    catch (Exception) { return; }
+                    string text = answer(context.Request.Url.AbsolutePath);
+                    if (text == null)
+                        context.Response.StatusCode = 404;
+                    else
+                        context.Response.OutputStream.Write(Encoding.ASCII.GetBytes(text), 0, text.Length);
+                    context.Response.Close();
+                }
+            });
+            serve.IsBackground = true;
+            serve.Start();
+            return listener;
+        }
+
+        static IEnumerable<Button> Buttons(Control parent)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                if (control is Button)
+                    yield return (Button)control;
+                foreach (Button button in Buttons(control))
+                    yield return button;
+            }
         }
 
         public void Dispose()

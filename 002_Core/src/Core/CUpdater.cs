@@ -22,19 +22,20 @@ namespace Core
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(UpdaterUrl);
             request.Timeout = 5000;
             
-            WebResponse response = request.GetResponse();
-            Stream stream = response.GetResponseStream();
-            StreamReader reader = new StreamReader(stream);
+            using (WebResponse response = request.GetResponse())
+            using (Stream stream = response.GetResponseStream())
+            using (StreamReader reader = new StreamReader(stream))
+            {
+                // The whole body comes back untrimmed, so a trailing newline stays part of the
+                // version text.
+                String result = reader.ReadToEnd();
 
-            // The whole body comes back untrimmed, so a trailing newline stays part of the version
-            // text.
-            String result = reader.ReadToEnd();
+                reader.Close();
+                stream.Close();
+                response.Close();
 
-            reader.Close();
-            stream.Close();
-            response.Close();
-
-            return result;
+                return result;
+            }
         }
     }
 }

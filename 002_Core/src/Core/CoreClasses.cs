@@ -180,9 +180,7 @@ namespace Core
                 res.SetValue("", Application.StartupPath + "\\" + Extension.Substring(1) + "file.ico");
                 res.Close();
 
-                res = Registry.ClassesRoot.CreateSubKey(ProperName + @"\shell");
-                res = res.CreateSubKey("open");
-                res = res.CreateSubKey("command");
+                res = Registry.ClassesRoot.CreateSubKey(ProperName + @"\shell\open\command");
                 //Note the quotes around the %1; they are necessary in case
                 //the long file name has embedded spaces.
                 res.SetValue("", @"""" + pathname + @""" ""%1""");
@@ -209,9 +207,9 @@ namespace Core
         {
             try
             {
-                // DeleteSubKeyTree throws when the key is missing. The exception is swallowed, so
-                // the ProperName deletion and the shell notification are then skipped.
-                Registry.ClassesRoot.DeleteSubKeyTree(Extension);
+                // A missing extension key is passed over, so ProperName is still deleted and the
+                // shell notified.
+                Registry.ClassesRoot.DeleteSubKeyTree(Extension, false);
                 Registry.ClassesRoot.DeleteSubKeyTree(ProperName);
 
                 //Notify Windows that file associations have changed
@@ -243,12 +241,13 @@ namespace Core
 
                     //This searches the registry for an existing key
                     //that matches the extension
-                    RegistryKey Result = Registry.ClassesRoot.OpenSubKey(Extension);
-
-                    //If a key is found, the routine returns the value
-                    //associated with the Extension key.
-                    if (Result != null)
-                        return Result.GetValue("").ToString();
+                    using (RegistryKey Result = Registry.ClassesRoot.OpenSubKey(Extension))
+                    {
+                        //If a key is found, the routine returns the value
+                        //associated with the Extension key.
+                        if (Result != null)
+                            return Result.GetValue("").ToString();
+                    }
                 }
 
                 //If no extension is found, an empty string is returned.

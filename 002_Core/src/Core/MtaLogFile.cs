@@ -28,5 +28,12 @@ namespace Core
                 _LogFileWatcher.EnableRaisingEvents = true;                
             }        
         }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && _LogFileWatcher != null)
+                _LogFileWatcher.Dispose();
+            base.Dispose(disposing);
+        }
     }
 }

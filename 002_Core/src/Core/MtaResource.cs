@@ -149,7 +149,8 @@ namespace Core
         }
 
         /// <summary>
-        /// Returns null when a folder of that name already exists or could not be created;
+        /// Returns null when a folder of that name, in any letter case, already exists or could not
+        /// be created;
         /// otherwise the new folder holds a meta.xml with an empty meta root.
         /// </summary>
         public static MtaResource CreateNewResource(string name)
@@ -159,7 +160,7 @@ namespace Core
 
             // Check if already exists
             foreach (DirectoryInfo itemInfo in di.GetDirectories())
-                if (itemInfo.Name == name)
+                if (string.Equals(itemInfo.Name, name, StringComparison.OrdinalIgnoreCase))
                     return null;
             DirectoryInfo dInfo = di.CreateSubdirectory(name);
             if (dInfo != null)

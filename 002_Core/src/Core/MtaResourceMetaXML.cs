@@ -215,8 +215,8 @@ namespace Core
                                 foreach (XmlNode node5 in NodeList5)
                                 {
                                     string src = (node5.Attributes["src"] != null) ? node5.Attributes["src"].InnerText : "";
-                                    bool ishomepage = (node5.Attributes["default"] != null) ? Convert.ToBoolean(node5.Attributes["default"].InnerText) : false;
-                                    bool israwasp = (node5.Attributes["raw"] != null) ? Convert.ToBoolean(node5.Attributes["raw"].InnerText) : false;
+                                    bool ishomepage = (node5.Attributes["default"] != null) ? node5.Attributes["default"].InnerText.Trim().ToLower() == "true" : false;
+                                    bool israwasp = (node5.Attributes["raw"] != null) ? node5.Attributes["raw"].InnerText.Trim().ToLower() == "true" : false;
                                     if (!string.IsNullOrEmpty(src))
                                     {
                                         src = src.Replace('\\', '/');
