@@ -1,5 +1,7 @@
+using System;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Script_Editor;
@@ -43,6 +45,25 @@ namespace Tests
                 Assert.False(TestServer.Find<CheckBox>(options, "chkTabGuides").Checked);
                 Assert.Equal(Color.Beige.ToArgb(), TestServer.Find<Label>(options, "colLineHighlight").BackColor.ToArgb());
                 Assert.Equal(Color.Navy.ToArgb(), TestServer.Find<Label>(options, "colBackColor").BackColor.ToArgb());
+                options.Close();
+            }
+        }
+
+        [Fact]
+        public void ClickedSwatchIsRecoloured()
+        {
+            using (new TestServer())
+            {
+                fOptions options = Open();
+                Label number = TestServer.Find<Label>(options, "numColor");
+                Color highlight = TestServer.Find<Label>(options, "colLineHighlight").BackColor;
+
+                // The colour dialog is answered with the colour it offers first, black.
+                TestServer.AnswerDialogs(() =>
+                    typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(number, new object[] { EventArgs.Empty }));
+
+                Assert.Equal(Color.Black.ToArgb(), number.BackColor.ToArgb());
+                Assert.Equal(highlight, TestServer.Find<Label>(options, "colLineHighlight").BackColor);
                 options.Close();
             }
         }

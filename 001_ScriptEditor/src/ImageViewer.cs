@@ -81,6 +81,8 @@ namespace Script_Editor
             g.DrawArc(pBorder, rTopRightCorner, 270, 90);
             g.DrawArc(pBorder, rBottomLeftCorner, 90, 90);
             g.DrawArc(pBorder, rBottomRightCorner, 0, 90);
+            pBorder.Dispose();
+            bg.Dispose();
         }
 
         private GraphicsPath GetRectanglePath(Rectangle rect, int radius)
@@ -131,7 +133,9 @@ namespace Script_Editor
         {
             if (File.Exists(path))
             {
+                Image previousThumbnail = pictureBox1.Image;
                 pictureBox1.Load(path);
+                if (previousThumbnail != null) previousThumbnail.Dispose();
 
                 float aspectRatio = (float)pictureBox1.Image.Size.Width / (float)pictureBox1.Image.Size.Height;
                 int newWidth = pictureBox1.Image.Size.Width;
@@ -151,10 +155,15 @@ namespace Script_Editor
                 byte[] origImg = File.ReadAllBytes(path);
                 MemoryStream memoryStream = new MemoryStream(origImg);
                 Image thumbnailImage = Image.FromStream(memoryStream);
-                thumbnailImage = thumbnailImage.GetThumbnailImage(newWidth, newHeight, null, IntPtr.Zero);
+                using (Image fullImage = thumbnailImage)
+                    thumbnailImage = fullImage.GetThumbnailImage(newWidth, newHeight, null, IntPtr.Zero);
+                Image loadedImage = pictureBox1.Image;
                 pictureBox1.Image = thumbnailImage;
+                loadedImage.Dispose();
 
                 Size = new Size(xSize, ySize);
+                // SizeChanged does not come when the size stays the same.
+                ImageViewer_SizeChanged(this, EventArgs.Empty);
 
                 if (prevMS != null) prevMS.Close();
                 prevMS = memoryStream;
@@ -181,7 +190,6 @@ namespace Script_Editor
 
         protected override void OnMouseEnter(EventArgs e)
         {
-            MessageBox.Show( "mouse moved over custom control" );
             base.OnMouseEnter(e);
         }
     }

@@ -55,6 +55,10 @@ namespace Script_Editor
                     SyntaxBoxControl sb = (SyntaxBoxControl)page.GetChildAtPoint(new Point(0, 0));
                     sb.Save(res.FullPath);
                 }
+                catch (Exception saveError) when (saveError is IOException || saveError is UnauthorizedAccessException)
+                {
+                    lErrorMessage.Text = "We regret to inform you that you have discovered a bug in the software, and an open script could not be saved.";
+                }
                 catch { }
             }
         }
@@ -121,16 +125,23 @@ namespace Script_Editor
 
                 // Sending is asynchronous. bSend stays disabled, and any restart waits for the
                 // completion handler.
-                client.SendAsync(mailmsg, sender);
+                client.SendAsync(mailmsg, mailmsg);
                 client.SendCompleted += new SendCompletedEventHandler(smtpClient_SendCompleted);
             }
             catch 
             {
                 MessageBox.Show("We were unable to submit your report due to an unknown error.", "Could not report", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                picSending.Visible = false;
+                bSend.Enabled = true;
             }
         }
         private void smtpClient_SendCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            // Disposing the attachments releases the dump file.
+            MailMessage mailmsg = (MailMessage)e.UserState;
+            mailmsg.Attachments.Dispose();
+            mailmsg.Dispose();
+            ((SmtpClient)sender).Dispose();
             if (e.Error != null)
             {
                 MessageBox.Show("We were unable to submit your report due to an unknown error.", "Could not report", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -144,6 +155,10 @@ namespace Script_Editor
             if (chkRestart.Checked)
             {
                 Application.Restart();
+            }
+            else
+            {
+                Application.Exit();
             }
         }
 

@@ -763,7 +763,8 @@ namespace Script_Editor
 		
 		void colLineHighlight_Click(object sender, EventArgs e)
 		{
-			chooseColor(colLineHighlight);
+			// The number and line number background swatches share this handler.
+			chooseColor((Label)sender);
 		}
 		
 		void chooseColor(Label sender)

@@ -5,6 +5,7 @@ using System.Net;
 using System.Windows.Forms;
 using System.Threading;
 using System.IO;
+using System.Text.RegularExpressions;
 using Core;
 
 namespace Script_Editor
@@ -57,23 +58,34 @@ namespace Script_Editor
                 request.Timeout = 5000;
                 try
                 {
-                    WebResponse response = request.GetResponse();
-                    StreamReader reader = new StreamReader(response.GetResponseStream());
-                    lblUpdateState.Invoke(new updateStatusString(this.UpdateRequestEnded), reader.ReadToEnd());
-                    reader.Close();
-                    response.Close();
+                    using (WebResponse response = request.GetResponse())
+                    using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                    {
+                        lblUpdateState.Invoke(new updateStatusString(this.UpdateRequestEnded), reader.ReadToEnd());
+                        reader.Close();
+                        response.Close();
+                    }
                 }
                 catch( WebException ex )
                 {
                     if( ex.Status == WebExceptionStatus.Timeout )
                         lblUpdateState.Invoke( new requestTimeOut( WebRequestTimedOut ) );
+                    else
+                        lblUpdateState.Invoke( new updateStatusString( WebRequestFailed ), ex.Message );
                 }  
             }
         }
         delegate void requestTimeOut();
         private void WebRequestTimedOut()
         {
+            tmrLabelUpdate.Enabled = false;
             lblUpdateState.Text = "Connection to server timed out.";
+            imgUpdater.Image = Script_Editor.Properties.Resources.remove;
+        }
+        private void WebRequestFailed(string reason)
+        {
+            tmrLabelUpdate.Enabled = false;
+            lblUpdateState.Text = "Checking for updates failed.\n" + reason;
             imgUpdater.Image = Script_Editor.Properties.Resources.remove;
         }
         delegate void updateStatusString(string text);
@@ -99,15 +111,19 @@ namespace Script_Editor
 
                 if (text != ourVersion)
                 {
-                    int length = (text.Length < ourVersion.Length) ? text.Length : ourVersion.Length;
+                    // Numbers are compared by value: each run of digits is padded to one width,
+                    // so 1.10 comes after 1.9.
+                    string newVersion = Regex.Replace(text, @"\d+", m => m.Value.PadLeft(10, '0'));
+                    ourVersion = Regex.Replace(ourVersion, @"\d+", m => m.Value.PadLeft(10, '0'));
+                    int length = (newVersion.Length < ourVersion.Length) ? newVersion.Length : ourVersion.Length;
                     for (int i = 0; i < length; i++)
                     {
-                        if (text[i] > ourVersion[i])
+                        if (newVersion[i] > ourVersion[i])
                         {
                             Newer = true;
                             break;
                         }
-                        else if (text[i] < ourVersion[i]) // ourVersion is probably some alpha or beta version
+                        else if (newVersion[i] < ourVersion[i]) // ourVersion is probably some alpha or beta version
                         {
                             if (ourVersion[i] != 'a' && ourVersion[i] != 'b')
                             {
@@ -119,7 +135,7 @@ namespace Script_Editor
                             }
                         }
                     }
-                    if (text.Length > ourVersion.Length && Newer == false)
+                    if (newVersion.Length > ourVersion.Length && Newer == false)
                     {
                         Newer = true;
                     }
@@ -223,7 +239,7 @@ namespace Script_Editor
 
         private void DownloadUpdateComplete(object sender, AsyncCompletedEventArgs e)
         {
-            if (!e.Cancelled)
+            if (!e.Cancelled && e.Error == null)
             {
                 lblUpdateState.Text = "Downloading complete.\nInstalling updates takes only a few seconds."+
                     "\nCYRODOR:Script Editor will close and restart.";
@@ -235,6 +251,13 @@ namespace Script_Editor
             }
             else
             {
+                if (e.Error != null)
+                {
+                    lblUpdateState.Text = "Downloading failed.\n" + e.Error.Message;
+                    imgUpdater.Image = Script_Editor.Properties.Resources.remove;
+                    btnDlUpdate.Enabled = true;
+                    pbDownloadBar.Visible = false;
+                }
                 try
                 {
                     File.Delete(Application.StartupPath + "\\updates\\" + latestRelease + ".zip");
