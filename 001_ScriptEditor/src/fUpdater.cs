@@ -60,11 +60,7 @@ namespace Script_Editor
                 {
                     using (WebResponse response = request.GetResponse())
                     using (StreamReader reader = new StreamReader(response.GetResponseStream()))
-                    {
                         lblUpdateState.Invoke(new updateStatusString(this.UpdateRequestEnded), reader.ReadToEnd());
-                        reader.Close();
-                        response.Close();
-                    }
                 }
                 catch( WebException ex )
                 {

@@ -28,13 +28,7 @@ namespace Core
             {
                 // The whole body comes back untrimmed, so a trailing newline stays part of the
                 // version text.
-                String result = reader.ReadToEnd();
-
-                reader.Close();
-                stream.Close();
-                response.Close();
-
-                return result;
+                return reader.ReadToEnd();
             }
         }
     }
