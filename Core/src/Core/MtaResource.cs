@@ -225,13 +225,13 @@ namespace Core
 
         public List<MtaResourceFile> GetClientSideFiles(MtaResourceFile.FileType fileType)
         {
-            List<MtaResourceFile> json = new List<MtaResourceFile>();
+            List<MtaResourceFile> clientSideFiles = new List<MtaResourceFile>();
             for (int i = 0; i < this.metaXML.ResourceFiles.Count; i++)
             {
                 if (this.metaXML.ResourceFiles[i].Type == fileType && this.metaXML.ResourceFiles[i].Side == MtaResourceFile.FileSide.CLIENT_SIDE)
-                    json.Add(this.metaXML.ResourceFiles[i]);
+                    clientSideFiles.Add(this.metaXML.ResourceFiles[i]);
             }
-            return json;
+            return clientSideFiles;
         }
 
         /// <summary>
@@ -698,7 +698,7 @@ namespace Core
         /// </summary>
         public static List<MtaResource> LoadAllMTAResources(ref ComboBox cbResourcesFolders, string zippedResourcesSeparator)
         {
-            List<MtaResource> l = new List<MtaResource>();
+            List<MtaResource> resources = new List<MtaResource>();
             string mtaResPath = MTAPaths.GetMTAResourcesPath();
             DirectoryInfo di = new DirectoryInfo(mtaResPath);
             FileInfo[] files = di.GetFiles("*.zip");
@@ -716,7 +716,7 @@ namespace Core
                         int i = cbResourcesFolders.Items.Add(itemInfo.Name);
                         // The list index matches the combo index only while the combo box starts
                         // empty.
-                        l.Insert(i, new MtaResource(itemInfo.Name, i));
+                        resources.Insert(i, new MtaResource(itemInfo.Name, i));
                     }
                 }
             }
@@ -737,11 +737,11 @@ namespace Core
                         // Minus one because the separator occupies a combo slot without a
                         // resource; with folders A and B, the separator goes to 2 and zip C to
                         // combo 3, list 2.
-                        l.Insert(i - 1, new MtaResource(itemInfo.Name, i));
+                        resources.Insert(i - 1, new MtaResource(itemInfo.Name, i));
                     }
             }
 
-            return l;
+            return resources;
         }
     }
 }

@@ -134,10 +134,10 @@ namespace Core
                             // Script type defaults to "server". "client" gives the client side,
                             // and any other value, including "shared", gives the shared side. An
                             // empty src or an empty type attribute skips the entry.
-                            XmlNodeList NodeList = document.SelectNodes("/meta/script");
-                            if (NodeList.Count > 0)
+                            XmlNodeList scriptNodes = document.SelectNodes("/meta/script");
+                            if (scriptNodes.Count > 0)
                             {
-                                foreach (XmlNode node in NodeList)
+                                foreach (XmlNode node in scriptNodes)
                                 {
                                     string src = (node.Attributes["src"] != null) ? node.Attributes["src"].InnerText : "";
                                     string type = (node.Attributes["type"] != null) ? node.Attributes["type"].InnerText : "server"; //default script type is server
@@ -155,12 +155,12 @@ namespace Core
                             }
                             // Plain files are always client side; only a non-empty src is
                             // required.
-                            XmlNodeList NodeList2 = document.SelectNodes("/meta/file");
-                            if (NodeList2.Count > 0)
+                            XmlNodeList fileNodes = document.SelectNodes("/meta/file");
+                            if (fileNodes.Count > 0)
                             {
-                                foreach (XmlNode node2 in NodeList2)
+                                foreach (XmlNode fileNode in fileNodes)
                                 {
-                                    string src = (node2.Attributes["src"] != null) ? node2.Attributes["src"].InnerText : "";
+                                    string src = (fileNode.Attributes["src"] != null) ? fileNode.Attributes["src"].InnerText : "";
 
                                     if (!string.IsNullOrEmpty(src))
                                     {
@@ -173,13 +173,13 @@ namespace Core
                             }
                             // Unlike scripts, a config with an empty type attribute is kept and
                             // falls through to the shared side.
-                            XmlNodeList NodeList3 = document.SelectNodes("/meta/config");
-                            if (NodeList3.Count > 0)
+                            XmlNodeList configNodes = document.SelectNodes("/meta/config");
+                            if (configNodes.Count > 0)
                             {
-                                foreach (XmlNode node3 in NodeList3) 
+                                foreach (XmlNode configNode in configNodes) 
                                 {
-                                    string src = (node3.Attributes["src"] != null) ? node3.Attributes["src"].InnerText : "";
-                                    string type = (node3.Attributes["type"] != null) ? node3.Attributes["type"].InnerText : "server"; //default config type is server
+                                    string src = (configNode.Attributes["src"] != null) ? configNode.Attributes["src"].InnerText : "";
+                                    string type = (configNode.Attributes["type"] != null) ? configNode.Attributes["type"].InnerText : "server"; //default config type is server
 
                                     if (!string.IsNullOrEmpty(src))
                                     {
@@ -191,12 +191,12 @@ namespace Core
 
                             }
                             // Maps are always server side.
-                            XmlNodeList NodeList4 = document.SelectNodes("/meta/map");
-                            if (NodeList4.Count > 0)
+                            XmlNodeList mapNodes = document.SelectNodes("/meta/map");
+                            if (mapNodes.Count > 0)
                             {
-                                foreach (XmlNode node4 in NodeList4)
+                                foreach (XmlNode mapNode in mapNodes)
                                 {
-                                    string src = (node4.Attributes["src"] != null) ? node4.Attributes["src"].InnerText : "";
+                                    string src = (mapNode.Attributes["src"] != null) ? mapNode.Attributes["src"].InnerText : "";
 
                                     if (!string.IsNullOrEmpty(src))
                                     {
@@ -209,14 +209,14 @@ namespace Core
                             }
                             // HTML pages are always server side, whatever their other attributes
                             // say.
-                            XmlNodeList NodeList5 = document.SelectNodes("/meta/html");
-                            if (NodeList5.Count > 0)
+                            XmlNodeList htmlNodes = document.SelectNodes("/meta/html");
+                            if (htmlNodes.Count > 0)
                             {
-                                foreach (XmlNode node5 in NodeList5)
+                                foreach (XmlNode htmlNode in htmlNodes)
                                 {
-                                    string src = (node5.Attributes["src"] != null) ? node5.Attributes["src"].InnerText : "";
-                                    bool ishomepage = (node5.Attributes["default"] != null) ? node5.Attributes["default"].InnerText.Trim().ToLower() == "true" : false;
-                                    bool israwasp = (node5.Attributes["raw"] != null) ? node5.Attributes["raw"].InnerText.Trim().ToLower() == "true" : false;
+                                    string src = (htmlNode.Attributes["src"] != null) ? htmlNode.Attributes["src"].InnerText : "";
+                                    bool ishomepage = (htmlNode.Attributes["default"] != null) ? htmlNode.Attributes["default"].InnerText.Trim().ToLower() == "true" : false;
+                                    bool israwasp = (htmlNode.Attributes["raw"] != null) ? htmlNode.Attributes["raw"].InnerText.Trim().ToLower() == "true" : false;
                                     if (!string.IsNullOrEmpty(src))
                                     {
                                         src = src.Replace('\\', '/');
@@ -231,13 +231,13 @@ namespace Core
                             // settings from a previous parse never carry over.
                             this._Settings = new MtaResourceSettings();
 
-                            XmlNodeList NodeList6 = document.SelectNodes("/meta/settings/setting");
-                            if (NodeList6 != null && NodeList6.Count > 0)
+                            XmlNodeList settingNodes = document.SelectNodes("/meta/settings/setting");
+                            if (settingNodes != null && settingNodes.Count > 0)
                             {
-                                foreach (XmlNode node6 in NodeList6)
+                                foreach (XmlNode settingNode in settingNodes)
                                 {
-                                    string name = (node6.Attributes["name"] != null) ? node6.Attributes["name"].InnerText : "";
-                                    string value = (node6.Attributes["value"] != null) ? node6.Attributes["value"].InnerText : "";
+                                    string name = (settingNode.Attributes["name"] != null) ? settingNode.Attributes["name"].InnerText : "";
+                                    string value = (settingNode.Attributes["value"] != null) ? settingNode.Attributes["value"].InnerText : "";
                                     // A setting with an empty name or an empty value is dropped.
                                     if (!(string.IsNullOrEmpty(name) || string.IsNullOrEmpty(value)))
                                     {
@@ -248,14 +248,14 @@ namespace Core
 
                             // A missing minversion or maxversion becomes the string "0". Includes
                             // without a resource name are dropped.
-                            XmlNodeList NodeList7 = document.SelectNodes("/meta/include");
-                            if (NodeList7.Count > 0)
+                            XmlNodeList includeNodes = document.SelectNodes("/meta/include");
+                            if (includeNodes.Count > 0)
                             {
-                                foreach (XmlNode node7 in NodeList7)
+                                foreach (XmlNode includeNode in includeNodes)
                                 {
-                                    string includedResource = (node7.Attributes["resource"] != null) ? node7.Attributes["resource"].InnerText : "";
-                                    string minVersion = (node7.Attributes["minversion"] != null) ? node7.Attributes["minversion"].InnerText : "0";
-                                    string maxVersion = (node7.Attributes["maxversion"] != null) ? node7.Attributes["maxversion"].InnerText : "0";
+                                    string includedResource = (includeNode.Attributes["resource"] != null) ? includeNode.Attributes["resource"].InnerText : "";
+                                    string minVersion = (includeNode.Attributes["minversion"] != null) ? includeNode.Attributes["minversion"].InnerText : "0";
+                                    string maxVersion = (includeNode.Attributes["maxversion"] != null) ? includeNode.Attributes["maxversion"].InnerText : "0";
                                     if (!string.IsNullOrEmpty(includedResource))
                                     {
                                         this._DependecyResources.Add(new MtaIncludedResource(includedResource, minVersion, maxVersion, this.resourceIBelongTo));
@@ -266,21 +266,21 @@ namespace Core
 
                             // Exports are kept even when the function name is empty. The return
                             // value defaults to "void" and the type to "server".
-                            XmlNodeList NodeList8 = document.SelectNodes("/meta/export");
-                            if (NodeList8.Count > 0)
+                            XmlNodeList exportNodes = document.SelectNodes("/meta/export");
+                            if (exportNodes.Count > 0)
                             {
-                                foreach (XmlNode node8 in NodeList8)
+                                foreach (XmlNode exportNode in exportNodes)
                                 {
                                     ExportedFunc exportedFunc = new ExportedFunc();
                                     exportedFunc.ExportedFrom = this.resourceIBelongTo;
-                                    exportedFunc.FuncRetValue = (node8.Attributes["retval"] != null) ? node8.Attributes["retval"].InnerText : "void";
-                                    exportedFunc.FuncDescr = (node8.Attributes["description"] != null) ? node8.Attributes["description"].InnerText : "";
-                                    exportedFunc.FuncParams = (node8.Attributes["params"] != null) ? node8.Attributes["params"].InnerText : "";
-                                    exportedFunc.FuncName = (node8.Attributes["function"] != null) ? node8.Attributes["function"].InnerText : "";
-                                    exportedFunc.FuncType = (node8.Attributes["type"] != null) ? node8.Attributes["type"].InnerText : "server";
+                                    exportedFunc.FuncRetValue = (exportNode.Attributes["retval"] != null) ? exportNode.Attributes["retval"].InnerText : "void";
+                                    exportedFunc.FuncDescr = (exportNode.Attributes["description"] != null) ? exportNode.Attributes["description"].InnerText : "";
+                                    exportedFunc.FuncParams = (exportNode.Attributes["params"] != null) ? exportNode.Attributes["params"].InnerText : "";
+                                    exportedFunc.FuncName = (exportNode.Attributes["function"] != null) ? exportNode.Attributes["function"].InnerText : "";
+                                    exportedFunc.FuncType = (exportNode.Attributes["type"] != null) ? exportNode.Attributes["type"].InnerText : "server";
                                     // Only the exact text "true" gives true. "false", "True",
                                     // "yes" or a missing attribute all give false.
-                                    exportedFunc.IsAccessableViaHTTP = (node8.Attributes["http"] != null) ? (node8.Attributes["http"].InnerText == "true" || node8.Attributes["http"].InnerText == "false") ? Convert.ToBoolean(node8.Attributes["http"].InnerText) : false : false;
+                                    exportedFunc.IsAccessableViaHTTP = (exportNode.Attributes["http"] != null) ? (exportNode.Attributes["http"].InnerText == "true" || exportNode.Attributes["http"].InnerText == "false") ? Convert.ToBoolean(exportNode.Attributes["http"].InnerText) : false : false;
                                     this._ExportedFuncs.Add(exportedFunc);
                                 }
                             }

@@ -74,7 +74,7 @@ namespace Core.CMinidump
         [DllImport("dbghelp.dll", EntryPoint = "MiniDumpWriteDump", ExactSpelling = true, CharSet = CharSet.Unicode, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
         private static extern bool MiniDumpWriteDump(IntPtr hProcess, uint processId, IntPtr hFile, uint dumpType, ref MiniDumpExceptionInformation expParam, IntPtr userStreamParam, IntPtr callbackParam);
        
-         public static bool Write(string fileName, DumpType dumpTyp)
+         public static bool Write(string fileName, DumpType dumpType)
          {
              // FileMode.Create overwrites an existing dump. FileShare.None keeps other openers out
              // while it is written.
@@ -99,15 +99,13 @@ namespace Core.CMinidump
                  // The raw handle is valid only while fs is open, so this call must stay inside
                  // the using block. On false, Marshal.GetLastWin32Error gives the reason because
                  // SetLastError is set.
-                 bool bRet = MiniDumpWriteDump(CMiniDump.GetCurrentProcess(),
-                                               CMiniDump.GetCurrentProcessId(),
-                                               fs.SafeFileHandle.DangerousGetHandle(), 
-                                               (uint)dumpTyp, 
-                                               ref expParam, 
-                                               IntPtr.Zero, 
-                                               IntPtr.Zero);
-
-                 return bRet;
+                 return MiniDumpWriteDump(CMiniDump.GetCurrentProcess(),
+                                          CMiniDump.GetCurrentProcessId(),
+                                          fs.SafeFileHandle.DangerousGetHandle(), 
+                                          (uint)dumpType, 
+                                          ref expParam, 
+                                          IntPtr.Zero, 
+                                          IntPtr.Zero);
              }
          }
     }
