@@ -28,9 +28,8 @@ namespace Script_Editor
         {
             // This writes BackColor on the item itself, so the color stays on the item after
             // painting.
-            ToolStripItem tsi = e.Item;
             //Change color of button background
-            tsi.BackColor = SystemColors.ControlDark;
+            e.Item.BackColor = SystemColors.ControlDark;
 
             base.OnRenderItemBackground(e);
         }
@@ -47,8 +46,7 @@ namespace Script_Editor
         }
         protected override void OnRenderMenuItemBackground(ToolStripItemRenderEventArgs e)
         {
-            ToolStripItemRenderEventArgs mi = e;
-            Graphics g = mi.Graphics;
+            Graphics g = e.Graphics;
             //Create a rectangle with the bounds of the menu item
             Rectangle rc = new Rectangle(e.Item.Bounds.X, //X value
                                      e.Item.Bounds.Y, //Y value
@@ -115,8 +113,7 @@ namespace Script_Editor
         }
         protected override void OnRenderSeparator(ToolStripSeparatorRenderEventArgs e)
         {
-            ToolStripSeparatorRenderEventArgs sep = e;
-            Graphics g = sep.Graphics;
+            Graphics g = e.Graphics;
             //Create some light gray and white pens for the top and bottom line of the separator
             Pen pnSep = new Pen(Color.FromArgb(230, 230, 230));
             Pen pnSepWhite = new Pen(Color.FromArgb(250, 250, 250));

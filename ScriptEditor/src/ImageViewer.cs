@@ -142,11 +142,11 @@ namespace Script_Editor
                 int newHeight = pictureBox1.Image.Size.Height;
                 originalImageSize = new Size(newWidth, newHeight);
                 if (newWidth > imageMaxWidth) newWidth = imageMaxWidth;
-                newHeight = (int)Math.Floor((Decimal)(float)(newWidth / aspectRatio));
+                newHeight = (int)Math.Floor((Decimal)(newWidth / aspectRatio));
                 if (newHeight > imageMaxHeight)
                 {
                     newHeight = imageMaxHeight;
-                    newWidth = (int)Math.Floor((Decimal)(float)(newHeight * aspectRatio));
+                    newWidth = (int)Math.Floor((Decimal)(newHeight * aspectRatio));
                 }
                 Size newSize = new Size(newWidth, newHeight);
                 int xSize = newWidth + 30;

@@ -72,7 +72,7 @@ namespace Script_Editor
             // e.g. 36000000 at 10:00:00.
             string filename = "MTASE-" + version + "-" + now.Date.Day + now.Date.Month + now.Year + "-" + Math.Round(now.TimeOfDay.TotalMilliseconds, 0) + ".dmp";
 
-            string path = System.IO.Path.Combine(Application.StartupPath + "\\dumps\\", filename); ;
+            string path = System.IO.Path.Combine(Application.StartupPath + "\\dumps\\", filename);
 
             if (!Directory.Exists(Application.StartupPath + "\\dumps\\"))
             {

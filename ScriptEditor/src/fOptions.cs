@@ -617,7 +617,7 @@ namespace Script_Editor
 		}
 		#endregion
 
-		private Color _BracketBackColor;
+		private Color _LineHighlightColor;
 		private Color _BracketForeColor;
 		Thread testFTPConnectionThread;
 		// The registry name of the .lua association that this program makes.
@@ -783,10 +783,10 @@ namespace Script_Editor
 		{
 			// The integer overload is used, so the default is passed as an ARGB value rather than
 			// a string.
-			_BracketBackColor = Color.FromArgb(DirectIniFile.ReadProfileValue(Application.StartupPath + "/settings.conf", "EDITOR_COLORS", "highlightline", Color.LightSteelBlue.ToArgb()));
+			_LineHighlightColor = Color.FromArgb(DirectIniFile.ReadProfileValue(Application.StartupPath + "/settings.conf", "EDITOR_COLORS", "highlightline", Color.LightSteelBlue.ToArgb()));
 			_BracketForeColor = Color.FromArgb(DirectIniFile.ReadProfileValue(Application.StartupPath + "/settings.conf", "EDITOR_COLORS", "BracketForeColor", Color.Black.ToArgb()));
 			
-			colLineHighlight.BackColor = Color.FromArgb(_BracketBackColor.ToArgb());
+			colLineHighlight.BackColor = Color.FromArgb(_LineHighlightColor.ToArgb());
 			colBackColor.BackColor = Color.FromArgb(DirectIniFile.ReadProfileValue(Application.StartupPath + "/settings.conf", "EDITOR_COLORS", "backcolor", Color.White.ToArgb()));
 		}
 		
